@@ -1,0 +1,47 @@
+using UnityEngine;
+
+namespace Tortabex.Bridge
+{
+    /// <summary>
+    /// Класс обеспечивает доступ к методам в java
+    /// </summary>
+    public class AndroidStaticBridge : INativeBridge
+    {
+        /// <summary>
+        /// Java class whose static members are called.
+        /// </summary>
+        private readonly AndroidJavaClass _staticAndroidJavaClass;
+
+        public AndroidStaticBridge(string objectName)
+        {}
+
+        public AndroidJavaObject GetObject()
+        {
+            return null;
+        }
+        
+        public void Invoke(string method) 
+        {}
+
+        public void Invoke(string method, params object[] value) 
+        {}
+
+        public T Invoke<T>(string method)
+        {
+            // Calls a static Java method by name. The class must have been set, or this throws.
+            return _staticAndroidJavaClass.CallStatic<T>(method);
+        }
+
+        public T Get<T>(string method)
+        {
+            // Reads a static Java field, not a method.
+            return _staticAndroidJavaClass.GetStatic<T>(method);
+        }
+
+        public T Invoke<T>(string method, params object[] value)
+        {
+            // Arguments are passed to Java in order. Their types must match the Java signature.
+            return _staticAndroidJavaClass.CallStatic<T>(method, value);
+        }
+    }
+}
