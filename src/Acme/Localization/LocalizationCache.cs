@@ -39,6 +39,7 @@ namespace Acme.Localization
         /// </summary>
         public Key Find(string searchDomain, string searchKey)
         {
+            if (_cachedKey.ContainsKey(Concat(searchDomain, searchKey))) return _cachedKey[Concat(searchDomain, searchKey)];
             var dm = FindDomain(searchDomain);
             if (dm != null)
             {

@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
+using Zenject;
 
 namespace Acme.Market
 {
-    public class MarketController
+    public class MarketController : IInitializable
     {
         public event TakeSignature OnInventoryTake;
 

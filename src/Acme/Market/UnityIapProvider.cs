@@ -7,7 +7,6 @@ using Product = System.Object;
 using Store = System.Object;
 using PurchaseFailureReason = System.Object;
 using PurchaseEventArgs = System.Object;
-using UnityEngine.Events;
 
 namespace Acme.Market
 {

@@ -1,0 +1,10 @@
+namespace Acme.Merchant
+{
+    /// <summary>
+    /// Something found by its uid.
+    /// </summary>
+    public interface IUnique
+    {
+        string Uid { get; }
+    }
+}
