@@ -25,8 +25,7 @@ namespace UnityEngine.Purchasing
 
     public enum PurchaseFailureReason
     {
-        PaymentDeclined,
-        ProductUnavailable
+        PaymentDeclined
     }
 
     public enum InitializationFailureReason
@@ -191,8 +190,7 @@ namespace UnityEngine.Purchasing
         public void InitiatePurchase(string productId)
         {
             var product = products.WithID(productId);
-            if (product == null) _listener.OnPurchaseFailed(null, PurchaseFailureReason.ProductUnavailable);
-            else if (_paid.Contains(productId)) Deliver(product);
+            if (product != null && product.availableToPurchase && _paid.Contains(productId)) Deliver(product);
             else _listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
         }
 

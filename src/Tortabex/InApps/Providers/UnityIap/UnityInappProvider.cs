@@ -1,10 +1,12 @@
 using System;
 using Acme.Merchant;
 using Acme.Market;
-using Product = System.Object;
-using PurchaseFailureReason = System.Object;
-using PurchaseEventArgs = System.Object;
-using ProductMetadata = System.Object;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Product = UnityEngine.Purchasing.Product;
+using PurchaseFailureReason = UnityEngine.Purchasing.PurchaseFailureReason;
+using PurchaseEventArgs = UnityEngine.Purchasing.PurchaseEventArgs;
+using ProductMetadata = UnityEngine.Purchasing.ProductMetadata;
 using Store = System.Object;
 
 namespace Tortabex.InApps.Providers.UnityIap
@@ -12,36 +14,55 @@ namespace Tortabex.InApps.Providers.UnityIap
     /// <summary>
     /// Second store provider. Its purchase, restore and metadata calls are all keyed by MarketUid.
     /// </summary>
-    public class UnityInappProvider
+    public class UnityInappProvider : IStoreListener
     {
+        private readonly GoodsDataBase _goodsDataBase;
+        private readonly SubscriptionsDataBase _subscriptionsDataBase;
+        private readonly MarketUidsDataBase _marketUidDataBase;
+
+        private Action<bool> _onInitialize;
+        private Action<MarketUid, object> _onBought;
+        private Action<MarketUid> _onBoughtFail;
+        private Action<MarketUid> _onDeferred;
+        private IStoreController _controller;
+        private IExtensionProvider _extensions;
+
         public UnityInappProvider(GoodsDataBase goodsDataBase,
                         SubscriptionsDataBase subscriptionsDataBase,
                         MarketUidsDataBase marketUidDataBaseDataBase)
         {
+            _goodsDataBase = goodsDataBase;
+            _subscriptionsDataBase = subscriptionsDataBase;
+            _marketUidDataBase = marketUidDataBaseDataBase;
         }
 
         public void Buy(MarketUid uid) 
         {
-
+            _controller.InitiatePurchase(uid.PlatformUid);
         }
 
 
         /// <summary>
-        /// Gives false here, so any purchase gated on it is refused.
+        /// The store is up and offers the product.
         /// </summary>
         public bool CanBuy(MarketUid uid)
         {
-            return false;
+            var product = _controller?.products.WithID(uid.PlatformUid);
+            return product != null && product.availableToPurchase;
         }
 
         public void Restore(Action<bool> onRestoreComplete)
         { 
-            
+            _extensions.GetExtension<IGooglePlayStoreExtensions>().RestoreTransactions(onRestoreComplete);
         }
 
+        /// <summary>
+        /// A receipt that names its store and holds a payload.
+        /// </summary>
         bool checkIfProductIsAvailableForSubscriptionManager(string receipt)
         {
-            return false;
+            var json = JsonUtility.FromJson<UnityIapProvider.JsonReceipt>(receipt);
+            return !string.IsNullOrEmpty(json.Store) && !string.IsNullOrEmpty(json.Payload);
         }
 
         /// <summary>
@@ -53,49 +74,76 @@ namespace Tortabex.InApps.Providers.UnityIap
                                 Action<MarketUid> onBoughtFail,
                                 Action<MarketUid> onDeferred ) 
         {
+            _onInitialize = onInitialize;
+            _onBought = onBought;
+            _onBoughtFail = onBoughtFail;
+            _onDeferred = onDeferred;
+
+            var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+            foreach (var uid in _marketUidDataBase.All)
+            {
+                var goods = _goodsDataBase.Get(uid.Uid);
+                if (goods != null)
+                    builder.AddProduct(uid.PlatformUid, goods.Consumable ? ProductType.Consumable : ProductType.NonConsumable);
+                else if (_subscriptionsDataBase.Get(uid.Uid) != null)
+                    builder.AddProduct(uid.PlatformUid, ProductType.Subscription);
+            }
+            UnityPurchasing.Initialize(this, builder);
         }
 
-        public void OnInitialized(object controller, object extensions)
+        public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
         {
-            
+            _controller = controller;
+            _extensions = extensions;
+            extensions.GetExtension<IGooglePlayStoreExtensions>().SetDeferredPurchaseListener(OnDeferred);
+            _onInitialize(true);
         }
 
-        public object GetMetaData(MarketUid uid)
+        public ProductMetadata GetMetaData(MarketUid uid)
         {
-            return default;
+            return _controller?.products.WithID(uid.PlatformUid)?.metadata;
         }
 
         public void CompleteProduct(Product product)
         {
+            _controller.ConfirmPendingPurchase(product);
         }
 
-        public void OnInitializeFailed(object error)
+        public void OnInitializeFailed(InitializationFailureReason error)
         {
+            _onInitialize(false);
         }
 
-        public object ProcessPurchase(object purchaseEventArgs)
+        /// <summary>
+        /// The purchase stays pending until CompleteProduct confirms it.
+        /// </summary>
+        public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs purchaseEventArgs)
         {
-            return default;
+            _onBought(_marketUidDataBase.ByProduct(purchaseEventArgs.purchasedProduct.definition.id), purchaseEventArgs.purchasedProduct);
+            return PurchaseProcessingResult.Pending;
         }
 
         public void OnPurchaseFailed(Product product, PurchaseFailureReason purchaseFailureReason)
         {
-
+            _onBoughtFail(_marketUidDataBase.ByProduct(product.definition.id));
         }
 
         private void OnDeferred(Product product)
         {
+            _onDeferred(_marketUidDataBase.ByProduct(product.definition.id));
         }
 
 
         /// <summary>
-        /// The product is always set to null and null is returned, so callers must handle a missing
-        /// result.
+        /// Null, with the product, while the product has no receipt that the subscription manager
+        /// can read; product is null before the store is up.
         /// </summary>
-        public object GetSubscriptionData(MarketUid uid, out Product product)
+        public SubscriptionInfo GetSubscriptionData(MarketUid uid, out Product product)
         {
-            product = null;
-            return null;
+            product = _controller?.products.WithID(uid.PlatformUid);
+            if (product == null || !product.hasReceipt || !checkIfProductIsAvailableForSubscriptionManager(product.receipt))
+                return null;
+            return new SubscriptionManager(product, null).getSubscriptionInfo();
         }
 
     }
