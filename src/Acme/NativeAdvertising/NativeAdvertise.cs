@@ -60,8 +60,12 @@ namespace Acme.NativeAdvertising
             return new NativeAdvertise(onData, onTexture, onFailed);
         }
 
+        /// <summary>
+        /// Takes the SDK's ad and reports its data and texture; an ad's image is loaded once.
+        /// </summary>
         public IEnumerator Load()
         {
+            _data = _sdk.Get();
             if (_data == null)
             {
                 _onFailed.Invoke();
@@ -70,6 +74,10 @@ namespace Acme.NativeAdvertising
 
             if (_data.Texture == null)
             {
+                _onData.Invoke(_data);
+                _fileLoader = new FileLoader(new FileItem() { Url = _data.Image, Version = 0, Lifetime = 3600 });
+                _fileLoader.Callback = OnLoad;
+                yield return _fileLoader.Load();
                 yield break;
             }
 

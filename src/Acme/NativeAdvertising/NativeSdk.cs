@@ -11,6 +11,10 @@ namespace Acme.NativeAdvertising
     /// </summary>
     public class NativeSdk
     {
+        /// <summary>
+        /// Java class of the SDK's proxy.
+        /// </summary>
+        private const string ProxyClass = "com.acme.ads.NativeAdsProxy";
         private const int Cache = 5;
         private const int TimeToLive = 150;
 
@@ -25,11 +29,18 @@ namespace Acme.NativeAdvertising
 
         public void Initialize()
         {
+            _proxy = new AndroidStaticBridge(ProxyClass).Invoke<AndroidJavaObject>("getInstance");
+            _bridge = new AndroidBridge(_proxy);
+            Call("initialize");
+            Refresh();
         }
 
-        public bool IsInitialized { get; }
+        public bool IsInitialized => _bridge != null && Get<bool>("isInitialized");
 
-        public bool IsAvailable { get; }
+        /// <summary>
+        /// The SDK has ads to give.
+        /// </summary>
+        public bool IsAvailable => Get<int>("getAvailable") > 0;
 
         public int Available
         {
@@ -42,34 +53,58 @@ namespace Acme.NativeAdvertising
         private static long GetTimestamp() => DateTime.UtcNow.ToFileTime() / TimeSpan.TicksPerSecond; //-> long (c#) | int (java)
 
 
+        /// <summary>
+        /// Hands out the cached ads in turn, asking the SDK for new ones once they run out or are
+        /// older than TimeToLive seconds. Null when the SDK has none.
+        /// </summary>
         public NativeAdvertiseData Get()
         {
-            return null;
+            if (_used >= _advertise.Count || GetTimestamp() - _lastRequest > TimeToLive)
+                Refresh();
+            return _used < _advertise.Count ? _advertise[_used++] : null;
         }
 
         public void Click(int index)
         {
+            Call("click", index);
         }
 
         public void ItVisible(int index)
         {
+            Call("visible", index);
         }
 
+        /// <summary>
+        /// Replaces the cache with up to Cache new ads from the SDK.
+        /// </summary>
         private void Refresh()
         {
+            _advertise.Clear();
+            _used = 0;
+            _lastRequest = GetTimestamp();
+            _available = Get<int>("getAvailable");
+            for (var i = Math.Min(Cache, _available); i > 0; i--)
+                _advertise.Add(GetNew());
         }
 
+        /// <summary>
+        /// The SDK's next ad; its Id is the number the SDK knows it by.
+        /// </summary>
         private NativeAdvertiseData GetNew()
         {
-            return null;
+            var data = JsonUtility.FromJson<NativeAdvertiseData>(_bridge.Invoke<string>("getAd", _last));
+            data.Id = _last++;
+            return data;
         }
 
         private void Call<T>(string name, T value)
         {
+            _bridge.Invoke(name, value);
         }
 
         private void Call(string name)
         {
+            _bridge.Invoke(name);
         }
 
         /// <summary>
@@ -79,7 +114,7 @@ namespace Acme.NativeAdvertising
         /// <typeparam name="T"></typeparam>
         private T Get<T>(string name)
         {
-            // Passes the call to the bridge. It needs _bridge to be set, or it throws.
+            // Passes the call to the bridge, which Initialize sets.
             return _bridge.Invoke<T>(name);
         }
     }

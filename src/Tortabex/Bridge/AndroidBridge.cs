@@ -13,32 +13,41 @@ namespace Tortabex.Bridge
         private readonly AndroidJavaObject _proxy;
 
         public AndroidBridge(AndroidJavaObject proxy)
-        {}
+        {
+            _proxy = proxy;
+        }
 
         public AndroidJavaObject GetObject()
         {
-            return null;
+            return _proxy;
         }
         
         public void Invoke(string method)
-        {}
+        {
+            _proxy.Call(method);
+        }
 
         public void Invoke(string method, params object[] value)
-        {}
+        {
+            _proxy.Call(method, value);
+        }
 
         public T Invoke<T>(string method)
         {
-            return default;
+            return _proxy.Call<T>(method);
         }
 
         public T Invoke<T>(string method, params object[] value)
         {
-            return default;
+            return _proxy.Call<T>(method, value);
         }
 
+        /// <summary>
+        /// Reads a field of the Java object.
+        /// </summary>
         public T Get<T>(string method)
         {
-            return default;
+            return _proxy.Get<T>(method);
         }
     }
 }

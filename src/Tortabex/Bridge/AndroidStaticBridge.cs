@@ -13,22 +13,28 @@ namespace Tortabex.Bridge
         private readonly AndroidJavaClass _staticAndroidJavaClass;
 
         public AndroidStaticBridge(string objectName)
-        {}
+        {
+            _staticAndroidJavaClass = new AndroidJavaClass(objectName);
+        }
 
         public AndroidJavaObject GetObject()
         {
-            return null;
+            return _staticAndroidJavaClass;
         }
         
         public void Invoke(string method) 
-        {}
+        {
+            _staticAndroidJavaClass.CallStatic(method);
+        }
 
         public void Invoke(string method, params object[] value) 
-        {}
+        {
+            _staticAndroidJavaClass.CallStatic(method, value);
+        }
 
         public T Invoke<T>(string method)
         {
-            // Calls a static Java method by name. The class must have been set, or this throws.
+            // Calls a static Java method by name.
             return _staticAndroidJavaClass.CallStatic<T>(method);
         }
 
