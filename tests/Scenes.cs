@@ -13,7 +13,9 @@ namespace Tests
     public static class Scenes
     {
         public static readonly string Data = Path.Combine(AppContext.BaseDirectory, "Data");
-        private static readonly LoopbackServer Content = ContentServer.Start(Data);
+        private static readonly LoopbackServer Content;
+
+        static Scenes() => Content = ContentServer.Start(Data);
 
         public static Scene Start(SystemLanguage language = SystemLanguage.English, Action<Scene> beforeStart = null)
         {
