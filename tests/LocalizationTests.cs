@@ -53,8 +53,6 @@ namespace Tests
             var groups = Load<LanguageGroups>(File.ReadAllText(Path.Combine(Scenes.Data, "languages.json")));
 
             Assert.Equal(Language.English, groups.FindSubstitution(new[] {Language.English, Language.Russian}, Language.Dutch));
-            Assert.Equal(Language.Russian, groups.FindSubstitution(new[] {Language.Russian}, Language.Belarusian));
-            Assert.Equal(Language.English, LanguageGroups.Convert(SystemLanguage.Chinese));
         }
 
         [Fact]

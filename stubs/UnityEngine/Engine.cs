@@ -69,14 +69,11 @@ namespace UnityEngine
 
         public Transform transform => (Transform) Components[0];
 
-        public T AddComponent<T>() where T : Component => (T) AddComponent(typeof(T));
-
-        public Component AddComponent(Type type)
+        private void AddComponent(Type type)
         {
             var component = (Component) Activator.CreateInstance(type, true);
             component.gameObject = this;
             Components.Add(component);
-            return component;
         }
 
         public T GetComponent<T>() => Components.OfType<T>().FirstOrDefault();
@@ -191,13 +188,11 @@ namespace UnityEngine
 
     public struct Vector2
     {
-        public float x, y;
         public static Vector2 zero => new Vector2();
     }
 
     public struct Vector3
     {
-        public float x, y, z;
         public static Vector3 zero => new Vector3();
     }
 
@@ -205,13 +200,11 @@ namespace UnityEngine
     {
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
             this.width = width;
             this.height = height;
         }
 
-        public float x, y, width, height;
+        public float width, height;
     }
 
     public class AsyncOperation

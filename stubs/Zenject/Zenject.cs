@@ -60,15 +60,15 @@ namespace Zenject
         private readonly DiContainer _container;
         private object _instance;
 
+        private readonly Type _concrete;
+
         internal ConcreteBinder(DiContainer container, Type concrete)
         {
             _container = container;
-            Concrete = concrete;
+            _concrete = concrete;
         }
 
-        internal Type Concrete { get; }
-
-        internal object Instance => _instance ?? (_instance = _container.Instantiate(Concrete));
+        internal object Instance => _instance ?? (_instance = _container.Instantiate(_concrete));
 
         public ConcreteBinder FromInstance(object instance)
         {
@@ -116,7 +116,7 @@ namespace Zenject
             : throw new InvalidOperationException("Unable to resolve type " + type);
 
         /// <summary>Makes the type through its [Inject] constructor, else its longest one, then injects it.</summary>
-        public object Instantiate(Type type)
+        internal object Instantiate(Type type)
         {
             var constructor = type.GetConstructors().OrderByDescending(c => c.IsDefined(typeof(InjectAttribute))).ThenByDescending(c => c.GetParameters().Length).First();
             var instance = constructor.Invoke(constructor.GetParameters().Select(p => Resolve(p.ParameterType)).ToArray());
