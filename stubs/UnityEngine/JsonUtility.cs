@@ -44,7 +44,7 @@ namespace UnityEngine
             foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
                 var serialized = field.IsPublic || field.IsDefined(typeof(SerializeField));
-                if (serialized && !field.IsNotSerialized && json.TryGetProperty(field.Name, out var value))
+                if (serialized && json.TryGetProperty(field.Name, out var value))
                     field.SetValue(target, Read(value, field.FieldType, null));
             }
             return target;
