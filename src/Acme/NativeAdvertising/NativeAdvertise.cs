@@ -91,6 +91,8 @@ namespace Acme.NativeAdvertising
 
             if (!texture.LoadImage(data))
             {
+                UnityEngine.Object.Destroy(texture);
+                _onFailed.Invoke();
                 return;
             }
 

@@ -59,12 +59,16 @@ namespace Acme.NativeAdvertising
             if (callback != null)
             {
                 // A 1x1 texture is made first. LoadImage resizes it to the decoded image, and the
-                // callback is skipped if decoding fails.
+                // callback is skipped and the texture destroyed if decoding fails.
                 var texture = new Texture2D(1, 1);
 
                 if (texture.LoadImage(data))
                 {
                     callback.Invoke(texture);
+                }
+                else
+                {
+                    Destroy(texture);
                 }
             }
         }
