@@ -4,10 +4,6 @@ using Acme.Market;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Product = UnityEngine.Purchasing.Product;
-using PurchaseFailureReason = UnityEngine.Purchasing.PurchaseFailureReason;
-using PurchaseEventArgs = UnityEngine.Purchasing.PurchaseEventArgs;
-using ProductMetadata = UnityEngine.Purchasing.ProductMetadata;
-using Store = System.Object;
 
 namespace Tortabex.InApps.Providers.UnityIap
 {
@@ -29,11 +25,11 @@ namespace Tortabex.InApps.Providers.UnityIap
 
         public UnityInappProvider(GoodsDataBase goodsDataBase,
                         SubscriptionsDataBase subscriptionsDataBase,
-                        MarketUidsDataBase marketUidDataBaseDataBase)
+                        MarketUidsDataBase marketUidDataBase)
         {
             _goodsDataBase = goodsDataBase;
             _subscriptionsDataBase = subscriptionsDataBase;
-            _marketUidDataBase = marketUidDataBaseDataBase;
+            _marketUidDataBase = marketUidDataBase;
         }
 
         public void Buy(MarketUid uid) 
