@@ -106,7 +106,7 @@ namespace Acme.NativeAdvertising
         public void Click()
         {
 #if UNITY_ANDROID
-            Acme.Utils.Debug.Log("Click");
+            Debug.Log("Click");
             _data.Clicked = true;
             _sdk.Click(_data.Id);
 #endif

@@ -43,20 +43,19 @@ namespace Acme.NativeAdvertising
         /// Only one callback is kept. A second LoadImage before the first finishes sends its
         /// texture to the newer callback.
         /// </summary>
-        private Action<Texture2D> callback;
+        private Action<Texture2D> _onTexture;
 
         private void LoadImage(string url, Action<Texture2D> onComplete)
         {
-            callback = onComplete;
-            FileLoader loader;
-            loader = new FileLoader(new FileItem() { Url = url, Version = 0, Lifetime = 3600 });
+            _onTexture = onComplete;
+            var loader = new FileLoader(new FileItem() { Url = url, Version = 0, Lifetime = 3600 });
             loader.Callback = OnLoad;
             StartCoroutine(loader.Load());
         }
 
         private void OnLoad(byte[] data)
         {
-            if (callback != null)
+            if (_onTexture != null)
             {
                 // A 1x1 texture is made first. LoadImage resizes it to the decoded image, and the
                 // callback is skipped and the texture destroyed if decoding fails.
@@ -64,7 +63,7 @@ namespace Acme.NativeAdvertising
 
                 if (texture.LoadImage(data))
                 {
-                    callback.Invoke(texture);
+                    _onTexture.Invoke(texture);
                 }
                 else
                 {
