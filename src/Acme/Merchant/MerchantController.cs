@@ -50,9 +50,9 @@ namespace Acme.Merchant
         /// <summary>
         /// Counts by product, as opposed to the overload above that counts by uid string.
         /// </summary>
-        public int Count(Product uid)
+        public int Count(Product product)
         {
-            return _inventory.Count(uid);
+            return _inventory.Count(product);
         }
 
         public bool IsAffordable(Purchase purchase)
