@@ -45,9 +45,9 @@ namespace Tortabex.Bridge
         /// <summary>
         /// Reads a field of the Java object.
         /// </summary>
-        public T Get<T>(string method)
+        public T Get<T>(string field)
         {
-            return _proxy.Get<T>(method);
+            return _proxy.Get<T>(field);
         }
     }
 }

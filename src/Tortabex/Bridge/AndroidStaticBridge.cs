@@ -38,10 +38,10 @@ namespace Tortabex.Bridge
             return _staticAndroidJavaClass.CallStatic<T>(method);
         }
 
-        public T Get<T>(string method)
+        public T Get<T>(string field)
         {
             // Reads a static Java field, not a method.
-            return _staticAndroidJavaClass.GetStatic<T>(method);
+            return _staticAndroidJavaClass.GetStatic<T>(field);
         }
 
         public T Invoke<T>(string method, params object[] value)

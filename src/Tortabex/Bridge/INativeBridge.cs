@@ -12,6 +12,6 @@ namespace Tortabex.Bridge
         void Invoke(string method, params object[] value);
         T Invoke<T>(string method);
         T Invoke<T>(string method, params object[] value);
-        T Get<T>(string method);
+        T Get<T>(string field);
     }
 }
