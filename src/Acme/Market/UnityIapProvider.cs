@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Product = System.Object;
-using Store = System.Object;
 using PurchaseFailureReason = System.Object;
 using PurchaseEventArgs = System.Object;
 
